@@ -7,7 +7,6 @@ namespace HXAUDITTRAILLib {
 	/// Key identifiers for the fields of one audit-trail entry, used to look up each design-history
 	/// field.
 	/// </summary>
-	[TypeIdentifier("ffa41a6b-0d7e-4330-b7d5-0a92ae8bb7e2", "HXAUDITTRAILLib.HxAuditTrailKeys")]
 	public enum HxAuditTrailKeys {
 		keyDateTime = -532742143,
 		keyAuthor = -532742142,

@@ -11,7 +11,6 @@ namespace HXPARAMSLib
     /// Base parameter collection; the GUID and slot layout must match the registered interface.
     /// </summary>
     [ComImport]
-    [TypeIdentifier]
     [Guid("62458BA1-1DEB-11D1-8C7D-004095E12BC7")]
     [DefaultMember("Item")]
     public interface IHxPars : IEnumerable

@@ -10,7 +10,6 @@ namespace HXPARAMSLib
     /// Extends IHxPars; the GUID and slot order must match the registered interface.
     /// </summary>
     [ComImport]
-    [TypeIdentifier]
     [Guid("235427F7-A6EA-4B1F-89F2-9CFC27C09091")]
     [DefaultMember("Item")]
     public interface IHxPars2 : IHxPars

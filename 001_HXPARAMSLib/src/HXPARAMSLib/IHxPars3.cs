@@ -11,7 +11,6 @@ namespace HXPARAMSLib
     /// slots, and their sizes must stay unchanged.
     /// </summary>
     [ComImport]
-    [TypeIdentifier]
     [Guid("A16E45F5-C13F-4A39-AB9F-4510AFE9EBDC")]
     [DefaultMember("Item")]
     public interface IHxPars3 : IHxPars2
@@ -61,7 +60,7 @@ namespace HXPARAMSLib
         /// </summary>
         [DispId(9)]
         [MethodImpl(MethodImplOptions.InternalCall)]
-        bool LookupItem1([In][MarshalAs(UnmanagedType.Struct)] object iKey, [MarshalAs(UnmanagedType.Struct)] out object poValue);
+        bool LookupItem([In][MarshalAs(UnmanagedType.Struct)] object iKey, [MarshalAs(UnmanagedType.Struct)] out object poValue);
 
         [SpecialName]
         [MethodImpl(MethodImplOptions.InternalCall)]

@@ -44,7 +44,6 @@ namespace HXSTARLIQUIDLib
     /// Keys for reading and writing liquid-class parameters through IHxPars; the numbers are fixed
     /// by the type library, and changing one addresses a different parameter.
     /// </summary>
-    [TypeIdentifier("fb4b920f-7843-4bc9-b0d8-d9201e1dd074", "HXSTARLIQUIDLib.HxGruLiquidParsKeys")]
     public enum HxGruLiquidParsKeys
     {
         liqDataDefVersion = -533331968,

@@ -82,7 +82,7 @@ namespace LiquidClassLibrary
                     Marshal.GetTypeFromCLSID(new Guid("62458BA2-1DEB-11D1-8C7D-004095E12BC7")));
             classHandler.GetLiquidClass(liquidClassName, dataObject, false);
 
-            HxPars designHistory = dataObject.Item(HXSTARLIQUIDLib.HxGruLiquidParsKeys.liqDesignHistory);
+            HxPars designHistory = (HxPars)dataObject.Item(HXSTARLIQUIDLib.HxGruLiquidParsKeys.liqDesignHistory);
             dynamic historyKeys = designHistory.GetKeys();
 
             var actions = new int[historyKeys.Length];
