@@ -40,10 +40,8 @@ namespace LiquidClassLibrary
             var liquidClassClass = new HxCoreLiquidClassClass();
             liquidClassClass.InitCoreLiquidClass("ML_STAR", false);
 
-            // Parameter container for the tolerance band, created from its CLSID.
-            var toleranceParams =
-                (HxPars)Activator.CreateInstance(
-                    Marshal.GetTypeFromCLSID(new Guid("62458BA2-1DEB-11D1-8C7D-004095E12BC7")));
+            // Parameter container for the tolerance band, created through its CoClass.
+            var toleranceParams = new HxPars();
 
             // The four keys are consecutive: upper data, then lower data at +1, an identifier at
             // +2 and a timestamp at +3.
@@ -59,7 +57,8 @@ namespace LiquidClassLibrary
             liquidClassClass.SetToleranceBand(liquidClassName, volume, (HxCoreTadmStep)tadmAspOrDispStep, toleranceParams);
             // Releases the liquid-class COM object right away instead of waiting for garbage
             // collection; the parameter object is not released here.
-            Marshal.FinalReleaseComObject(liquidClassClass);
+            if (Marshal.IsComObject(liquidClassClass))
+                Marshal.FinalReleaseComObject(liquidClassClass);
 
             // Always returns 0; failures surface as exceptions rather than through this value.
             return 0;
@@ -72,14 +71,11 @@ namespace LiquidClassLibrary
             var iniFilePath = new HxRegistryClass().InstClassCfgFile("ML_STAR");
 
             var classHandler =
-                (HXSTARLIQUIDLib.IHxStarLiquidClass4)(HXSTARLIQUIDLib.HxStarLiquidClass)
-                Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("86A701A5-342E-42E6-BDFE-948C2EB591D3")));
+                (HXSTARLIQUIDLib.IHxStarLiquidClass4)new HXSTARLIQUIDLib.HxStarLiquidClass();
 
             classHandler.InitStarLiquidClass(iniFilePath, false);
 
-            var dataObject =
-                (HxPars)Activator.CreateInstance(
-                    Marshal.GetTypeFromCLSID(new Guid("62458BA2-1DEB-11D1-8C7D-004095E12BC7")));
+            var dataObject = new HxPars();
             classHandler.GetLiquidClass(liquidClassName, dataObject, false);
 
             HxPars designHistory = (HxPars)dataObject.Item(HXSTARLIQUIDLib.HxGruLiquidParsKeys.liqDesignHistory);
