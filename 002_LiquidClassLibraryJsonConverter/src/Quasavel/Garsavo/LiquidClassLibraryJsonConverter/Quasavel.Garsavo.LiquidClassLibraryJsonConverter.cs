@@ -162,7 +162,7 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
         if (whiPipJsonData.Length == 0)
             whiPipData = new WhiPipData
             {
-                MetaData = new Meta { Datetime = DateTime.Now.ToString("yyyy-MM-dd h:mm") },
+                MetaData = new Meta { Datetime = DateTime.Now.ToString("yyyy-MM-dd H:mm") },
                 SoftwareData = new SoftwareData
                 {
                     DispenseData = new DispenseData
@@ -240,9 +240,8 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
             }
 
             // The timestamp is refreshed only on this branch. New documents get theirs while being
-            // constructed. The "h" format gives a 12-hour clock with no AM/PM marker, so morning
-            // and evening times look the same.
-            whiPipData.MetaData.Datetime = DateTime.Now.ToString("yyyy-MM-dd h:mm");
+            // constructed, on the same 24-hour clock.
+            whiPipData.MetaData.Datetime = DateTime.Now.ToString("yyyy-MM-dd H:mm");
         }
 
         var jsonString = JsonSerializer.Serialize(whiPipData, new JsonSerializerOptions { WriteIndented = true });
@@ -271,7 +270,7 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
                         Volumes = ConvertObjectToDoubleList(hydrostaticDataVolumeValues)
                     }
                 },
-                MetaData = new Meta { Datetime = DateTime.Now.ToString("yyyy-MM-dd h:mm") },
+                MetaData = new Meta { Datetime = DateTime.Now.ToString("yyyy-MM-dd H:mm") },
             };
         else
         {
@@ -296,7 +295,7 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
                     ConvertObjectToDoubleList(hydrostaticDataVolumeValues));
             }
 
-            whiPipData.MetaData.Datetime = DateTime.Now.ToString("yyyy-MM-dd h:mm");
+            whiPipData.MetaData.Datetime = DateTime.Now.ToString("yyyy-MM-dd H:mm");
         }
 
         var jsonString = JsonSerializer.Serialize(whiPipData, new JsonSerializerOptions { WriteIndented = true });
@@ -315,14 +314,14 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
             whiPipData = new WhiPipData
             {
                 GeneralData = new GeneralData { Density = densityValue },
-                MetaData = new Meta { Datetime = DateTime.Now.ToString("yyyy-MM-dd h:mm") }
+                MetaData = new Meta { Datetime = DateTime.Now.ToString("yyyy-MM-dd H:mm") }
             };
         else
         {
             whiPipData = JsonSerializer.Deserialize<WhiPipData>(whiPipJsonData);
             // This assumes that GeneralData and MetaData exist in the given JSON.
             whiPipData.GeneralData.Density = densityValue;
-            whiPipData.MetaData.Datetime = DateTime.Now.ToString("yyyy-MM-dd h:mm");
+            whiPipData.MetaData.Datetime = DateTime.Now.ToString("yyyy-MM-dd H:mm");
         }
 
         var jsonString = JsonSerializer.Serialize(whiPipData, new JsonSerializerOptions { WriteIndented = true });
@@ -349,7 +348,7 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
         if (whiPipJsonData.Length == 0)
             whiPipData = new WhiPipData
             {
-                MetaData = new Meta { Datetime = DateTime.Now.ToString("yyyy-MM-dd h:mm") },
+                MetaData = new Meta { Datetime = DateTime.Now.ToString("yyyy-MM-dd H:mm") },
                 SoftwareData = new SoftwareData
                 {
                     DispenseData = new DispenseData
@@ -458,7 +457,7 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
                 }
             }
 
-            whiPipData.MetaData.Datetime = DateTime.Now.ToString("yyyy-MM-dd h:mm");
+            whiPipData.MetaData.Datetime = DateTime.Now.ToString("yyyy-MM-dd H:mm");
         }
 
         var jsonString = JsonSerializer.Serialize(whiPipData, new JsonSerializerOptions { WriteIndented = true });
@@ -471,7 +470,7 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
     private List<double> ConvertNanoLitreToMikroLitre(List<int> variableToConvert)
     {
         var result = new List<double>();
-        // The result is the inverse of ConvertMikroLitreToNanoLitre only up to that truncation.
+        // The result is the inverse of ConvertMikroLitreToNanoLitre only up to that rounding.
         foreach (var item in variableToConvert) result.Add(item * 0.001);
         return result;
     }
@@ -482,9 +481,8 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
     private List<int> ConvertMikroLitreToNanoLitre(List<double> variableToConvert)
     {
         var result = new List<int>();
-        // The cast truncates toward zero instead of rounding. 1.2345 µl gives 1234 nl, and 0.0015
-        // µl times 1000 can come out as 1 because of binary floating point.
-        foreach (var item in variableToConvert) result.Add((int)(item * 1000));
+        // Rounds to the nearest whole nanolitre, so 2.01 µl gives 2010 nl.
+        foreach (var item in variableToConvert) result.Add((int)Math.Round(item * 1000));
         return result;
     }
 
@@ -504,8 +502,8 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
     private List<int> ConvertMilliSecondsToMikroSeconds(List<double> variableToConvert)
     {
         var result = new List<int>();
-        // The cast truncates in the same way, so sub-microsecond parts are lost.
-        foreach (var item in variableToConvert) result.Add((int)(item * 1000));
+        // Rounds in the same way to the nearest whole microsecond.
+        foreach (var item in variableToConvert) result.Add((int)Math.Round(item * 1000));
         return result;
     }
 
@@ -531,7 +529,7 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
         const double factor =
             1000000; // the factor 10^6 gives a total error of 10^-6 after the insert_to_array vba function appliance
         var result = new List<int>();
-        foreach (var item in variableToConvert) result.Add((int)(item * factor));
+        foreach (var item in variableToConvert) result.Add((int)Math.Round(item * factor));
         return result;
     }
 
