@@ -100,6 +100,15 @@ public class LiquidClassLibraryJsonConverterTests
     }
 
     [Fact]
+    public void GetWhiPipParametersForVolumeKeepsTheValuesOfTheOnlyStoredVolume()
+    {
+        var json = converter.SetOneValueForWhiPipParameters("", 7, 3, 9, 0.3, 0.7, 2, 10).JsonString;
+
+        Assert.Equal(9.0, converter.GetWhiPipParametersForVolume(json, 20).AmplitudeValue);
+        Assert.Equal(7.0, converter.GetWhiPipParametersForVolume(json, 5).AccelerationValue);
+    }
+
+    [Fact]
     public void SetWhiPipParametersReadsKeysInNumericOrderAndKeepsTheOtherSections()
     {
         var volumes = new HxPars();
@@ -160,5 +169,23 @@ public class LiquidClassLibraryJsonConverterTests
         Assert.Equal(volumes, parameters.Volumes);
         Assert.Equal(9.0, parameters.AmplitudeValues[row]);
         Assert.Equal(7.0, parameters.AccelerationValues[row]);
+    }
+
+    [Fact]
+    public void EachSetterAddsTheSectionsMissingFromADocumentAnotherSetterStarted()
+    {
+        var densityDocument = converter.SetWhiPipDensity("", 0.998).JsonString;
+        var hydrostaticDocument = converter.SetWhiPipHydrostaticData("", Pars(150), Pars(15)).JsonString;
+
+        var json = converter.SetWhiPipParameters(densityDocument, Pars(1), Pars(3), Pars(2), Pars(0.1),
+            Pars(0.5), Pars(1.5), Pars(10)).JsonString;
+        Assert.Equal(new[] { 10.0 }, converter.GetWhiPipParameters(json).Volumes);
+        json = converter.SetWhiPipHydrostaticData(densityDocument, Pars(150), Pars(15)).JsonString;
+        Assert.Equal(new[] { 150 }, converter.GetWhiPipHydrostaticData(json).HydrostaticDataPressureValues);
+        json = converter.SetWhiPipDensity(hydrostaticDocument, 0.998).JsonString;
+        Assert.Equal(0.998, converter.GetWhiPipDensity(json).DensityValue);
+        json = converter.SetOneValueForWhiPipParameters(hydrostaticDocument, 7, 3, 9, 0.3, 0.7, 2, 30).JsonString;
+        Assert.Equal(new[] { 9.0 }, converter.GetWhiPipParameters(json).AmplitudeValues);
+        Assert.Equal(new[] { 150 }, converter.GetWhiPipHydrostaticData(json).HydrostaticDataPressureValues);
     }
 }

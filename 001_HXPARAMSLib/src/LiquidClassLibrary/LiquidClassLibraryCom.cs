@@ -54,11 +54,18 @@ namespace LiquidClassLibrary
             toleranceParams
                 .Add($"{DateTime.Now.ToOADate()}", toleranceBandUpperDataValueParam + 3);
 
-            liquidClassClass.SetToleranceBand(liquidClassName, volume, (HxCoreTadmStep)tadmAspOrDispStep, toleranceParams);
-            // Releases the liquid-class COM object right away instead of waiting for garbage
-            // collection; the parameter object is not released here.
-            if (Marshal.IsComObject(liquidClassClass))
-                Marshal.FinalReleaseComObject(liquidClassClass);
+            try
+            {
+                liquidClassClass.SetToleranceBand(liquidClassName, volume, (HxCoreTadmStep)tadmAspOrDispStep, toleranceParams);
+            }
+            finally
+            {
+                // Releases the liquid-class COM object right away, also when SetToleranceBand
+                // throws, instead of waiting for garbage collection; the parameter object is not
+                // released here.
+                if (Marshal.IsComObject(liquidClassClass))
+                    Marshal.FinalReleaseComObject(liquidClassClass);
+            }
 
             // Always returns 0; failures surface as exceptions rather than through this value.
             return 0;
@@ -110,6 +117,11 @@ namespace LiquidClassLibrary
                 // with a 24-hour clock.
                 dates[i - 1] = DateTime.FromOADate((double)dateTime).ToString("dd.MM.yyyy H:mm:ss");
             }
+
+            // Releases the liquid-class handler as SetTadmToleranceBand does; the parameter
+            // objects are not released here.
+            if (Marshal.IsComObject(classHandler))
+                Marshal.FinalReleaseComObject(classHandler);
 
             var response = new GetDesignHistoryResponse(actions, authors, majorVersions, minorVersions, descriptions, dates);
 

@@ -157,8 +157,8 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
         var whiPipData = new WhiPipData();
 
         // An empty string creates a new document holding only metadata and dispense data. Any
-        // other input must be a complete stored document, whose other sections are kept as they
-        // are.
+        // other input must be a stored document with metadata, whose other sections are kept as
+        // they are.
         if (whiPipJsonData.Length == 0)
             whiPipData = new WhiPipData
             {
@@ -192,6 +192,7 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
             // A missing section is created from the arguments. An existing section has each list
             // cleared and refilled, so the list instances are reused. All seven lists are replaced
             // together to keep them index-aligned.
+            whiPipData.SoftwareData ??= new SoftwareData();
             if (whiPipData.SoftwareData.DispenseData == null)
             {
                 whiPipData.SoftwareData.DispenseData = new DispenseData
@@ -276,6 +277,7 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
         {
             whiPipData = JsonSerializer.Deserialize<WhiPipData>(whiPipJsonData);
 
+            whiPipData.SoftwareData ??= new SoftwareData();
             if (whiPipData.SoftwareData.HydrostaticData == null)
             {
                 whiPipData.SoftwareData.HydrostaticData = new HydrostaticData
@@ -319,7 +321,8 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
         else
         {
             whiPipData = JsonSerializer.Deserialize<WhiPipData>(whiPipJsonData);
-            // This assumes that GeneralData and MetaData exist in the given JSON.
+            // A missing general section is created; MetaData must exist in the given JSON.
+            whiPipData.GeneralData ??= new GeneralData();
             whiPipData.GeneralData.Density = densityValue;
             whiPipData.MetaData.Datetime = DateTime.Now.ToString("yyyy-MM-dd H:mm");
         }
@@ -368,6 +371,16 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
         else
         {
             whiPipData = JsonSerializer.Deserialize<WhiPipData>(whiPipJsonData);
+
+            // A missing dispense section starts empty, so the new row is appended below.
+            whiPipData.SoftwareData ??= new SoftwareData();
+            whiPipData.SoftwareData.DispenseData ??= new DispenseData
+            {
+                AccelerationValues = new List<int>(), AmplitudeValues = new List<int>(),
+                DecelerationValues = new List<int>(), NegativeAmplitudeValues = new List<int>(),
+                PlateauSpeedValues = new List<int>(), PlateauTimeValues = new List<int>(),
+                Volumes = new List<double>()
+            };
 
             // Exact double equality decides whether the volume is overwritten in place or added as
             // a new row. Volume is the only key that identifies a row.
@@ -625,7 +638,7 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
 
         // Every volume is at or below the volume of interest, so the value is extrapolated past
         // the top. The nearest lower volume becomes the end point and the second nearest becomes
-        // the start point. Min throws when there is only one distinct lower volume.
+        // the start point. With only one distinct lower volume, both points are that volume.
         if (differenceValueEnd.All(x => x == 0))
             if (differenceValueStart.Any(x => x != 0))
             {
@@ -634,11 +647,11 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
                 endValue = startValue;
                 // Excluding smallestDifferenceValueStart by value also skips any duplicate of the
                 // nearest volume, so the second point always lies at a different volume.
-                startValue = differenceValueStart.IndexOf(differenceValueStart.Where(x => x != 0 && x != smallestDifferenceValueStart).Min());
+                startValue = differenceValueStart.IndexOf(differenceValueStart.Where(x => x != 0 && x != smallestDifferenceValueStart).DefaultIfEmpty(smallestDifferenceValueStart).Min());
             }
 
         // Every volume is at or above the volume of interest, so the value is extrapolated below
-        // the bottom, mirroring the case above. Min throws when there is only one distinct higher
+        // the bottom, mirroring the case above, also when there is only one distinct higher
         // volume.
         if (differenceValueStart.All(x => x == 0))
             if (differenceValueEnd.Any(x => x != 0))
@@ -646,14 +659,16 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
                 var smallestDifferenceValueEnd = differenceValueEnd.Where(x => x != 0).Min();
                 endValue = differenceValueEnd.IndexOf(smallestDifferenceValueEnd);
                 startValue = endValue;
-                endValue = differenceValueEnd.IndexOf(differenceValueEnd.Where(x => x != 0 && x != smallestDifferenceValueEnd).Min());
+                endValue = differenceValueEnd.IndexOf(differenceValueEnd.Where(x => x != 0 && x != smallestDifferenceValueEnd).DefaultIfEmpty(smallestDifferenceValueEnd).Min());
             }
 
-        // If startValue equals endValue, the division below becomes 0/0. It then yields NaN rather
-        // than throwing, because the operands are doubles.
+        // If startValue equals endValue, there is no line through two points, and the value at
+        // that one point is kept instead of dividing 0 by 0.
         var startValueVolumeElement = whiPipVolumeParameters[startValue];
         var startValueParameterElement = whiPipParameters[startValue];
         var endValueVolumeElement = whiPipVolumeParameters[endValue];
+        if (startValue == endValue)
+            return Math.Round(startValueParameterElement, 6);
 
         return Math.Round(
             (whiPipParameters[endValue] - startValueParameterElement) /
