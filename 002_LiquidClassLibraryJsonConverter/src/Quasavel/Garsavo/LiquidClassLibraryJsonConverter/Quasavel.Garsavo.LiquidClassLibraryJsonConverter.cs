@@ -376,9 +376,12 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
             whiPipData.SoftwareData ??= new SoftwareData();
             whiPipData.SoftwareData.DispenseData ??= new DispenseData
             {
-                AccelerationValues = new List<int>(), AmplitudeValues = new List<int>(),
-                DecelerationValues = new List<int>(), NegativeAmplitudeValues = new List<int>(),
-                PlateauSpeedValues = new List<int>(), PlateauTimeValues = new List<int>(),
+                AccelerationValues = new List<int>(),
+                DecelerationValues = new List<int>(),
+                AmplitudeValues = new List<int>(),
+                NegativeAmplitudeValues = new List<int>(),
+                PlateauSpeedValues = new List<int>(),
+                PlateauTimeValues = new List<int>(),
                 Volumes = new List<double>()
             };
 
@@ -646,7 +649,8 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
                 startValue = differenceValueStart.IndexOf(smallestDifferenceValueStart);
                 endValue = startValue;
                 // Excluding smallestDifferenceValueStart by value also skips any duplicate of the
-                // nearest volume, so the second point always lies at a different volume.
+                // nearest volume, so the second point lies at a different volume whenever there is
+                // one.
                 startValue = differenceValueStart.IndexOf(differenceValueStart.Where(x => x != 0 && x != smallestDifferenceValueStart).DefaultIfEmpty(smallestDifferenceValueStart).Min());
             }
 
