@@ -18,8 +18,6 @@ namespace LiquidClassLibrary
     [ProgId("LiquidClassLibrary")]
     public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
     {
-        private const int toleranceBandUpperDataValueParam = -533331872;
-
         public int SetTadmToleranceBand(string liquidClassName, double volume, int tadmAspOrDispStep, object upperBandTimeValues, object upperBandPressureValues, object lowerBandTimeValues, object lowerBandPressureValues)
         {
             var upperTimeValuesList = ConvertObjectToIntList(upperBandTimeValues);
@@ -43,16 +41,15 @@ namespace LiquidClassLibrary
             // Parameter container for the tolerance band, created through its CoClass.
             var toleranceParams = new HxPars();
 
-            // The four keys are consecutive: upper data, then lower data at +1, an identifier at
-            // +2 and a timestamp at +3.
-            toleranceParams.Add(upperDataValuePairs, toleranceBandUpperDataValueParam);
-            toleranceParams.Add(lowerDataValuePairs, toleranceBandUpperDataValueParam + 1);
+            // The four keys: upper data, lower data, an identifier and a timestamp.
+            toleranceParams.Add(upperDataValuePairs, (int)HXSTARLIQUIDLib.HxGruLiquidParsKeys.tadmUpperToleranceBand);
+            toleranceParams.Add(lowerDataValuePairs, (int)HXSTARLIQUIDLib.HxGruLiquidParsKeys.tadmLowerToleranceBand);
             // A new Guid on every call, so each stored band carries its own identifier.
             toleranceParams
-                .Add($"{Guid.NewGuid()}", toleranceBandUpperDataValueParam + 2);
+                .Add($"{Guid.NewGuid()}", (int)HXSTARLIQUIDLib.HxGruLiquidParsKeys.tadmToleranceBandID);
             // The current local time as an OLE Automation date, written as text.
             toleranceParams
-                .Add($"{DateTime.Now.ToOADate()}", toleranceBandUpperDataValueParam + 3);
+                .Add($"{DateTime.Now.ToOADate()}", (int)HXSTARLIQUIDLib.HxGruLiquidParsKeys.tadmModifiedDate);
 
             try
             {
@@ -77,8 +74,7 @@ namespace LiquidClassLibrary
             // liquid-class database.
             var iniFilePath = new HxRegistryClass().InstClassCfgFile("ML_STAR");
 
-            var classHandler =
-                (HXSTARLIQUIDLib.IHxStarLiquidClass4)new HXSTARLIQUIDLib.HxStarLiquidClass();
+            var classHandler = new HXSTARLIQUIDLib.HxStarLiquidClass();
 
             classHandler.InitStarLiquidClass(iniFilePath, false);
 
@@ -123,9 +119,7 @@ namespace LiquidClassLibrary
             if (Marshal.IsComObject(classHandler))
                 Marshal.FinalReleaseComObject(classHandler);
 
-            var response = new GetDesignHistoryResponse(actions, authors, majorVersions, minorVersions, descriptions, dates);
-
-            return response;
+            return new GetDesignHistoryResponse(actions, authors, majorVersions, minorVersions, descriptions, dates);
         }
 
         /// <summary>
