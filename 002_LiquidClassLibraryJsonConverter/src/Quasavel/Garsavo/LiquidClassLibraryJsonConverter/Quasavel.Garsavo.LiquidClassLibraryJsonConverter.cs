@@ -154,7 +154,7 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
         object decelerationValues, object amplitudeValues, object negativeAmplitudeValues, object plateauSpeedValues,
         object plateauTimeValues, object volumes)
     {
-        var whiPipData = new WhiPipData();
+        WhiPipData whiPipData;
 
         // An empty string creates a new document holding only metadata and dispense data. Any
         // other input must be a stored document with metadata, whose other sections are kept as
@@ -256,7 +256,7 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
     public JsonResponse SetWhiPipHydrostaticData(string whiPipJsonData, object hydrostaticDataPressureValues,
         object hydrostaticDataVolumeValues)
     {
-        var whiPipData = new WhiPipData();
+        WhiPipData whiPipData;
 
         // Pressures go through ConvertObjectToIntList, which turns each value into an Int32 with
         // Convert.ToInt32. Fractional pressures are rounded half to even.
@@ -310,7 +310,7 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
     /// </summary>
     public JsonResponse SetWhiPipDensity(string whiPipJsonData, double densityValue)
     {
-        var whiPipData = new WhiPipData();
+        WhiPipData whiPipData;
 
         if (whiPipJsonData.Length == 0)
             whiPipData = new WhiPipData
@@ -346,7 +346,7 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
         var plateauSpeedValues = new List<double> { plateauSpeedValue };
         var plateauTimeValues = new List<double> { plateauTimeValue };
         var volumeValues = new List<double> { volume };
-        var whiPipData = new WhiPipData();
+        WhiPipData whiPipData;
 
         if (whiPipJsonData.Length == 0)
             whiPipData = new WhiPipData
@@ -559,12 +559,12 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
         // The keys are converted to integers and sorted numerically, so the element order follows
         // the key order and not the insertion order. Key "10" therefore comes after "2". Keys that
         // cannot be read as integers throw.
-        var keys = ((object[])((HXPARAMSLib.IHxPars3)hxParams).GetKeys()).Select(x => Convert.ToInt32(x)).OrderBy(x => x);
+        var keys = ((object[])hxParams.GetKeys()).Select(x => Convert.ToInt32(x)).OrderBy(x => x);
         var result = new List<double>();
 
         foreach (var key in keys)
         {
-            var value = ((HXPARAMSLib.IHxPars3)hxParams).Item(key);
+            var value = hxParams.Item(key);
             result.Add(Convert.ToDouble(value));
         }
         return result;
@@ -578,12 +578,12 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
         var hxParams = (HXPARAMSLib.HxPars)objToConvert;
         // The keys are ordered the same way as in ConvertObjectToDoubleList, so a pressure list
         // and its volume list read from two HxPars objects line up by key.
-        var keys = ((object[])((HXPARAMSLib.IHxPars3)hxParams).GetKeys()).Select(x => Convert.ToInt32(x)).OrderBy(x => x);
+        var keys = ((object[])hxParams.GetKeys()).Select(x => Convert.ToInt32(x)).OrderBy(x => x);
         var result = new List<int>();
 
         foreach (var key in keys)
         {
-            var value = ((HXPARAMSLib.IHxPars3)hxParams).Item(key);
+            var value = hxParams.Item(key);
             result.Add(Convert.ToInt32(value));
         }
         return result;
