@@ -604,8 +604,8 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
         // the two nearest points on the one side is extended instead. Both indices stay 0 when
         // every difference is zero, which happens for an empty array and for an array whose only
         // entries equal volumeOfInterest.
-        var startValue = 0;
-        var endValue = 0;
+        var startIndex = 0;
+        var endIndex = 0;
 
         // Each list holds one entry per volume, giving its distance below (Start) or above (End)
         // the volume of interest. An entry is 0 when the volume is not on that side, so IndexOf on
@@ -635,8 +635,8 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
                 var smallestDifferenceValueStart = differenceValueStart.Where(x => x != 0).Min();
                 var smallestDifferenceValueEnd = differenceValueEnd.Where(x => x != 0).Min();
 
-                startValue = differenceValueStart.IndexOf(smallestDifferenceValueStart);
-                endValue = differenceValueEnd.IndexOf(smallestDifferenceValueEnd);
+                startIndex = differenceValueStart.IndexOf(smallestDifferenceValueStart);
+                endIndex = differenceValueEnd.IndexOf(smallestDifferenceValueEnd);
             }
 
         // Every volume is at or below the volume of interest, so the value is extrapolated past
@@ -646,12 +646,12 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
             if (differenceValueStart.Any(x => x != 0))
             {
                 var smallestDifferenceValueStart = differenceValueStart.Where(x => x != 0).Min();
-                startValue = differenceValueStart.IndexOf(smallestDifferenceValueStart);
-                endValue = startValue;
+                startIndex = differenceValueStart.IndexOf(smallestDifferenceValueStart);
+                endIndex = startIndex;
                 // Excluding smallestDifferenceValueStart by value also skips any duplicate of the
                 // nearest volume, so the second point lies at a different volume whenever there is
                 // one.
-                startValue = differenceValueStart.IndexOf(differenceValueStart.Where(x => x != 0 && x != smallestDifferenceValueStart).DefaultIfEmpty(smallestDifferenceValueStart).Min());
+                startIndex = differenceValueStart.IndexOf(differenceValueStart.Where(x => x != 0 && x != smallestDifferenceValueStart).DefaultIfEmpty(smallestDifferenceValueStart).Min());
             }
 
         // Every volume is at or above the volume of interest, so the value is extrapolated below
@@ -661,22 +661,22 @@ public class LiquidClassLibraryCom : ILiquidClassLibraryComInterface
             if (differenceValueEnd.Any(x => x != 0))
             {
                 var smallestDifferenceValueEnd = differenceValueEnd.Where(x => x != 0).Min();
-                endValue = differenceValueEnd.IndexOf(smallestDifferenceValueEnd);
-                startValue = endValue;
-                endValue = differenceValueEnd.IndexOf(differenceValueEnd.Where(x => x != 0 && x != smallestDifferenceValueEnd).DefaultIfEmpty(smallestDifferenceValueEnd).Min());
+                endIndex = differenceValueEnd.IndexOf(smallestDifferenceValueEnd);
+                startIndex = endIndex;
+                endIndex = differenceValueEnd.IndexOf(differenceValueEnd.Where(x => x != 0 && x != smallestDifferenceValueEnd).DefaultIfEmpty(smallestDifferenceValueEnd).Min());
             }
 
-        // If startValue equals endValue, there is no line through two points, and the value at
+        // If startIndex equals endIndex, there is no line through two points, and the value at
         // that one point is kept instead of dividing 0 by 0.
-        var startValueVolumeElement = whiPipVolumeParameters[startValue];
-        var startValueParameterElement = whiPipParameters[startValue];
-        var endValueVolumeElement = whiPipVolumeParameters[endValue];
-        if (startValue == endValue)
-            return Math.Round(startValueParameterElement, 6);
+        var startVolume = whiPipVolumeParameters[startIndex];
+        var startParameter = whiPipParameters[startIndex];
+        var endVolume = whiPipVolumeParameters[endIndex];
+        if (startIndex == endIndex)
+            return Math.Round(startParameter, 6);
 
         return Math.Round(
-            (whiPipParameters[endValue] - startValueParameterElement) /
-            (endValueVolumeElement - startValueVolumeElement) *
-            (volumeOfInterest - startValueVolumeElement) + startValueParameterElement, 6);
+            (whiPipParameters[endIndex] - startParameter) /
+            (endVolume - startVolume) *
+            (volumeOfInterest - startVolume) + startParameter, 6);
     }
 }
